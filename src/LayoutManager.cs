@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LayoutManager {
+
+    static public void InitLayout(){
+        
+    }
+
+}
