@@ -30,7 +30,9 @@ public class GameCenterLogicManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		
+		GameCenterManager.dispatcher.addEventListener(GameCenterManager.PLAYER_AUTHENTICATED, OnAuth);
+		GameCenterManager.dispatcher.addEventListener(GameCenterManager.PLAYER_AUTHENTICATION_FAILED, OnAuthFailed);
+		LoginGameCenter();
 	}
 	
 	private bool gameCenterLogined=false;
@@ -44,6 +46,15 @@ public class GameCenterLogicManager : MonoBehaviour
 	
 	public void ShowLeaderBoard(string id)
 	{
+		// Not signed in yet: sign in first, and OnAuth shows the board.
+		if(!gameCenterLogined)
+		{
+			pendingMission=GameCenterMissionEnum.ShowLeaderBoard;
+			LoginGameCenter();
+			return;
+		}
+		
+		GameCenterManager.showLeaderBoard(id);
 	}
 	
 	public void ReportLeaderBoardScore(string id,int score)
@@ -69,6 +80,12 @@ public class GameCenterLogicManager : MonoBehaviour
 		{
 			hasInitReportScore=true;
 			GameCenterManager.reportScore(PlayerRecord.Instance.mBestScore,GP.mLeaderBoardName);
+		}
+		
+		if(pendingMission==GameCenterMissionEnum.ShowLeaderBoard)
+		{
+			pendingMission=GameCenterMissionEnum.None;
+			GameCenterManager.showLeaderBoard(GP.mLeaderBoardName);
 		}
 	}
 	

@@ -6,6 +6,16 @@ public enum LKPathType
 	AToBC,
 	ABToC,
 	ABToCD,
+	LineHType,
+	LineWType,
+	OneCornerHType,
+	OneCornerWType,
+	TwoCornerAWType,
+	TwoCornerAHType,
+	TwoCornerBRightType,
+	TwoCornerBLeftType,
+	TwoCornerBTopType,
+	TwoCornerBDownType,
 	None
 }
 

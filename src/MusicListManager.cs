@@ -63,14 +63,15 @@ public class MusicListManager : MonoBehaviour {
 				PlayerPrefs.SetInt("BGM" , letInt);
 			}
 			
-			// These checks compare against the old value, so the assignment to _enableBGM must
-			// stay last.
+			// These checks compare against the old value; turning music on stores the new value
+			// first, since PlayMusic reads it.
 			if(_enableBGM && !value){
 				if(curPlayingAudioSource.isPlaying){
 					curPlayingAudioSource.Stop();
 				}
 			}
 			else if(!_enableBGM && value){
+				_enableBGM = value;
 				PlayCurSceneMusic();
 			}
 			
@@ -112,6 +113,11 @@ public class MusicListManager : MonoBehaviour {
 		return null;
 	}
 	
+	
+	// Each scene plays its own music, or none.
+	void OnLevelWasLoaded(int level){
+		PlayCurSceneMusic();
+	}
 	
 	public void PlayCurSceneMusic(){
 		

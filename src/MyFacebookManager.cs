@@ -71,7 +71,7 @@ public class MyFacebookManager : MonoBehaviour
     bool isInit = false;
 	void Start ()
     {
-       
+        CallFBInit();
     }
 
     private string lastResponse = string.Empty;

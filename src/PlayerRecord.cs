@@ -80,6 +80,8 @@ public class PlayerRecord : MonoBehaviour {
 		for(int i=0;i<mLevelStoreDataArray.Length;i++){
 			mLevelStoreDataArray[i]=new LevelStoreData();
 		}
+		// Index 0 is no level, so nothing else unlocks it; saving stops at the first locked entry.
+		mLevelStoreDataArray[0].star='0';
 		DontDestroyOnLoad(gameObject);
 		Init ();
 	}
@@ -130,8 +132,7 @@ public class PlayerRecord : MonoBehaviour {
 	public void SaveLevelData(){
 		string saveStr=string.Empty;
 		for(int i=0;i<mLevelStoreDataArray.Length;i++){
-			// Saving stops at the first locked entry, so index 0 must be unlocked for anything to
-			// be stored.
+			// Saving stops at the first locked entry; index 0 is unlocked in Awake.
 			if(mLevelStoreDataArray[i].star=='9'){
 				//if a level is locked, any level below that will not be stored
 				break;

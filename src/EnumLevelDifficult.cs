@@ -1,0 +1,6 @@
+public enum EnumLevelDifficult
+{
+	Easy,
+	Middle,
+	Hard
+}
