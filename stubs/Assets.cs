@@ -35,15 +35,13 @@ namespace UnityEngine
 		public void Stop() { playing = false; }
 	}
 
+	/// <summary>Nothing is drawn here, so no particles are made or removed.</summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
+		public void Play() { }
 
-		public void Play() { isPlaying = true; }
+		public void Stop() { }
 
-		public void Stop() { isPlaying = false; }
-
-		/// <summary>No particles are made here, so there are none to remove.</summary>
 		public void Clear() { }
 	}
 
