@@ -156,6 +156,11 @@ namespace UnityEngine
 			foreach (Component c in go.GetComponentsInChildren<Component>()) Activate(c);
 		}
 
+		/// <summary>The object and its children are no longer active: OnEnable runs again when they are.</summary>
+		internal static void Sleep(GameObject go) {
+			foreach (Component c in go.GetComponentsInChildren<Component>()) c.live = false;
+		}
+
 		/// <summary>Calls a message the component declares, private ones too; false when it has none.</summary>
 		internal static bool Call(Component c, string name, object value) {
 			MethodInfo m;
@@ -177,11 +182,7 @@ namespace UnityEngine
 		}
 
 		internal static void Step(Routine r) {
-			if (!r.owner) {
-				routines.Remove(r);
-				return;
-			}
-			if (!r.body.MoveNext()) {
+			if (!r.owner || !r.body.MoveNext()) {
 				routines.Remove(r);
 				return;
 			}

@@ -70,7 +70,7 @@ namespace UnityEngine
 				Engine.Wake(this);
 				return;
 			}
-			foreach (Component c in GetComponentsInChildren<Component>()) c.live = false;
+			Engine.Sleep(this);
 		}
 
 		/// <summary>The active object of that name, as the engine finds it.</summary>
@@ -172,7 +172,7 @@ namespace UnityEngine
 				position = pos;
 				localScale = value == null ? scale : Vector3.Unscale(scale, value.lossyScale);
 				if (gameObject.activeInHierarchy) Engine.Wake(gameObject);
-				else foreach (Component c in gameObject.GetComponentsInChildren<Component>()) c.live = false;
+				else Engine.Sleep(gameObject);
 			}
 		}
 

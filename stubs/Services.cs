@@ -109,11 +109,11 @@ namespace UnityEngine
 			Object asset = Engine.LoadPrefab(path);
 			string folder = Path.Combine("Assets", "Resources", Path.GetDirectoryName(path));
 			string name = Path.GetFileName(path);
-			string file = Directory.Exists(folder) ? Directory.GetFiles(folder, name + ".*").FirstOrDefault() : null;
-			if (asset == null && file != null && file.EndsWith(".txt")) {
+			string file = asset == null && Directory.Exists(folder) ? Directory.GetFiles(folder, name + ".*").FirstOrDefault() : null;
+			if (file != null && file.EndsWith(".txt")) {
 				asset = new TextAsset { name = name, text = File.ReadAllText(file) };
 			}
-			else if (asset == null && file != null && file.EndsWith(".wav")) {
+			else if (file != null && file.EndsWith(".wav")) {
 				byte[] bytes = File.ReadAllBytes(file);
 				asset = new AudioClip { name = name, length = (bytes.Length - 44) / (float)BitConverter.ToInt32(bytes, 28) };
 			}
