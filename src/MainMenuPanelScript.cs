@@ -20,6 +20,7 @@ public class MainMenuPanelScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         UpdateSoundButtonSprite();
+        UpdateChangeLanguageButtonSprite();
         if (GP.mEnterMainMenuSceneCount > 1)
             AdManager.ShowAds();
 	}

@@ -61,6 +61,9 @@ public class MainMenuTests
 		Play.Do("click ChangeLanguageButton");
 		Assert.Equal("CN", Play.Text("ChangeLanguageLabel"));
 		Assert.Equal("Play", Play.Text("StartGameLabel"));
+		Play.Do("load GameLoop");
+		Play.Do("key Escape");
+		Assert.Equal("CN", Play.Text("ChangeLanguageLabel"));
 		Play.Do("click ChangeLanguageButton");
 		Assert.Equal("EN", Play.Text("ChangeLanguageLabel"));
 		Assert.Equal("开始游戏", Play.Text("StartGameLabel"));
