@@ -1,11 +1,12 @@
 // Plays the engine's part for a player at a console: loads Boot, then reads typed commands.
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: frames N | click NAME | tap | key NAME | load SCENE | show | quit";
+	const string Help = "commands: frames N | click NAME | drag NAME DX | tap | key NAME | load SCENE | show | quit";
 
 	public static void Main() {
 		Start();
@@ -21,8 +22,8 @@ public static class Program
 		Engine.Frames(10);
 	}
 
-	/// <summary>Runs one typed command; false once the player quits. Click, tap, key and load are
-	/// each followed by ten frames (a sixth of a second), so their effect shows.</summary>
+	/// <summary>Runs one typed command; false once the player quits. Click, drag, tap, key and
+	/// load are each followed by ten frames (a sixth of a second), so their effect shows.</summary>
 	public static bool Do(string line) {
 		string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 		string command = words.Length > 0 ? words[0] : string.Empty;
@@ -33,9 +34,11 @@ public static class Program
 					Engine.Frames(int.Parse(arg));
 					return true;
 				case "click":
-					GameObject button = GameObject.Find(arg);
-					if (button == null) throw new ArgumentException("no active object named " + arg);
-					button.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+					Active(arg).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+					break;
+				case "drag":
+					string[] drag = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Active(drag[0]).SendMessage("OnDrag", new Vector2(float.Parse(drag[1], CultureInfo.InvariantCulture), 0f), SendMessageOptions.DontRequireReceiver);
 					break;
 				case "tap":
 					((ScreenColliderScript)UnityEngine.Object.FindObjectOfType(typeof(ScreenColliderScript))).gameObject.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
@@ -63,6 +66,12 @@ public static class Program
 			Console.WriteLine("error: " + e.Message);
 		}
 		return true;
+	}
+
+	static GameObject Active(string name) {
+		GameObject go = GameObject.Find(name);
+		if (go == null) throw new ArgumentException("no active object named " + name);
+		return go;
 	}
 
 	static void Show() {

@@ -33,11 +33,17 @@ public class UIPanel : MonoBehaviour
 	}
 }
 
-public class UIScrollView : MonoBehaviour { }
+public class UIScrollView : MonoBehaviour
+{
+	/// <summary>Moves its object sideways by the drag; no momentum, spring back or bounds.</summary>
+	public void Drag(Vector2 delta) { transform.localPosition += new Vector3(delta.x, 0f, 0f); }
+}
 
 public class UIDragScrollView : MonoBehaviour
 {
 	public UIScrollView scrollView;
+
+	void OnDrag(Vector2 delta) { scrollView.Drag(delta); }
 }
 
 /// <summary>Runs for its duration, then runs onFinished and stops.</summary>

@@ -25,13 +25,11 @@ public class SelectLevelTests
 		Play.Do("load SelectLevel");
 		Assert.Equal("button_select_point", Play.Get<UISprite>("PagePoint0").spriteName);
 		Assert.Equal(50, Play.Get<UISprite>("PagePoint0").width);
-		GameObject.Find("SelectLevelPanel").transform.localPosition = new Vector3(-2 * 640 + 100, 0, 0);
-		Play.Do("frames 1");
+		Play.Do("drag level_3 -1180");
 		Assert.Equal("button_select_point", Play.Get<UISprite>("PagePoint2").spriteName);
 		Assert.Equal("button_select_point_diasable", Play.Get<UISprite>("PagePoint0").spriteName);
 		Assert.Equal(40, Play.Get<UISprite>("PagePoint0").width);
-		GameObject.Find("SelectLevelPanel").transform.localPosition = new Vector3(-2 * 640 - 330, 0, 0);
-		Play.Do("frames 1");
+		Play.Do("drag level_50 -430");
 		Assert.Equal("button_select_point", Play.Get<UISprite>("PagePoint3").spriteName);
 	}
 
