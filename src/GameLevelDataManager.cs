@@ -31,11 +31,11 @@ public static class GameLevelDataManager
 		{
 			if(diff==EnumLevelDifficult.Middle)
 			{
-				internalLevel=30;
+				internalLevel=31;
 			}
 			else if(diff==EnumLevelDifficult.Hard)
 			{
-				internalLevel=60;
+				internalLevel=61;
 			}
 			else
 			{

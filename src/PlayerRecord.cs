@@ -93,8 +93,7 @@ public class PlayerRecord : MonoBehaviour {
 	private void UpdateLoginTime(){
 		DateTime nowTime=DateTime.Now;
 		int newDayOfYear=nowTime.DayOfYear;
-		// DayOfYear resets at the new year, so a day stored late in one year is larger than early
-		// days of the next.
+		// DayOfYear resets at the new year; the day is compared for equality only.
 		SaveDesInt(mLastLoginTimeNameStr,newDayOfYear);
 	}
 	
@@ -185,9 +184,8 @@ public class PlayerRecord : MonoBehaviour {
 	//=============================================================================
 	
 	public bool IsFirstPlayLevelToday(int level){
-		// Compares days of the year only, so after the new year a level played in late December
-		// does not count as played earlier.
-		return mLevelStoreDataArray[level].lastPlayDay<DateTime.Now.DayOfYear;
+		// Any day of the year other than today's counts, also across the new year.
+		return mLevelStoreDataArray[level].lastPlayDay!=DateTime.Now.DayOfYear;
 	}
 	
 	public char GetLevelStar(int level){
@@ -240,9 +238,9 @@ public class PlayerRecord : MonoBehaviour {
 		
 		string decryStr=MyDESClass.DecryptStr(encryStr);
 
-		// The trailing space leaves an empty last item, so Split always returns at least one
-		// element.
-		string[] strItems=decryStr.Split(' ');
+		// The trailing space is trimmed, so a full save gives one item per slot; Split always
+		// returns at least one element.
+		string[] strItems=decryStr.TrimEnd(' ').Split(' ');
 		int itemCount=strItems.Length;
 		// A save with more records than the array can hold is discarded and overwritten with the
 		// current in-memory data.
@@ -266,14 +264,16 @@ public class PlayerRecord : MonoBehaviour {
 		
 		//play time should not be encrypted, however, in this game the time won't be changed by the user
 		int lastLoginTime=GetDesInt(mLastLoginTimeNameStr);
-		// A day of the year lower than today's counts as not yet logged in today.
-		if(lastLoginTime<DateTime.Now.DayOfYear){
+		// Any day of the year other than today's counts as not yet logged in today, also across
+		// the new year.
+		if(lastLoginTime!=DateTime.Now.DayOfYear){
 			//did not play yet
 			isFirstLoginToday=true;
 		}
 		else{
 			isFirstLoginToday=false;
 		}
+		UpdateLoginTime();
 		
 	}
 	

@@ -30,14 +30,16 @@ public class RecordTests
 		Assert.Equal(35, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Middle, 5));
 		Assert.Equal(65, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Hard, 5));
 		Assert.Equal(1, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Easy, 0));
-		Assert.Equal(30, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Middle, 71));
-		Assert.Equal(60, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Hard, 41));
+		Assert.Equal(31, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Middle, 71));
+		Assert.Equal(61, GameLevelDataManager.GetInternalGameLevel(EnumLevelDifficult.Hard, 41));
 	}
 
 	[Fact]
 	public void PlayerRecordIsEncryptedAndReadBackOnANewStart() {
 		Play.Start();
 		PlayerRecord record = PlayerRecord.Instance;
+		record.LoadPlayerRecord();
+		Assert.True(record.isFirstLoginToday);
 		record.SetBestScore(12);
 		record.SetRated(2);
 		record.AddCoin(50);
@@ -55,10 +57,18 @@ public class RecordTests
 		Assert.Equal(2, record.mRatedCount);
 		Assert.Equal(30, record.GetCoinCount());
 		record.LoadPlayerRecord();
+		Assert.False(record.isFirstLoginToday);
 		Assert.Equal('2', record.GetLevelStar(1));
 		Assert.Equal('3', record.GetLevelStar(2));
 		Assert.Equal('9', record.GetLevelStar(3));
 		Assert.Equal(3, record.GetLastPlayingLevel());
+
+		for (int level = 3; level <= GP.mMaxLevelCount + 1; level++) record.SetLevelStar(level, '1');
+		record.SaveAllLevelStar();
+		Play.Start(false);
+		PlayerRecord.Instance.LoadPlayerRecord();
+		Assert.Equal('3', PlayerRecord.Instance.GetLevelStar(2));
+		Assert.Equal('1', PlayerRecord.Instance.GetLevelStar(GP.mMaxLevelCount + 1));
 	}
 
 	[Fact]
