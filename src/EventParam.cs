@@ -86,8 +86,7 @@ public class EventParam
 		
 		// Converts through double so a float, double, int or numeric string can all be read back
 		// as float.
-		double temp_val=Convert.ToDouble(obj);
-		return (float)temp_val;
+		return (float)Convert.ToDouble(obj);
 	}
 	
 	public double GetDouble(string strKey){

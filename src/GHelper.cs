@@ -11,9 +11,7 @@ public static class GHelper
 	
 	public static string GetCoinCountStr(int count)
 	{
-		int temp_int=(int)count;
-		
-		string tempStr=string.Empty+temp_int;
+		string tempStr=string.Empty+count;
 		
 		
 		string newTempStr=string.Empty;

@@ -106,7 +106,6 @@ public class GameCenterLogicManager : MonoBehaviour
 		( e.dispatcher as IOSRateUsPopUp ).removeEventListener( IOSDialogPopUpEvent.COMPLETE, onRatePopUpClose );
 		
 		// see what button was clicked
-		string clickedButton = e.data.ToString();
 		
 		switch( (IOSDialogResult)e.data )
 		{

@@ -238,9 +238,7 @@ public class LKPathFinder
 		// 只需要一个水平直线，另一个可以分解为另一个水平和垂直的2个直线
 		for (int x = x1 + 1; x < x2; ++x)
 		{
-			bool reachableResult = false;
-			reachableResult = IsReachibleDirectly(x1, y1, x, y1);
-			if (!reachableResult)
+			if (!IsReachibleDirectly(x1, y1, x, y1))
 				break;
 			
 			if (IsReachibleDirectly(x, y1, x, y2) && IsReachibleDirectly(x, y2, x2, y2))
@@ -277,9 +275,7 @@ public class LKPathFinder
 		
 		for (int y = y1 + 1; y < y2; ++y)
 		{
-			bool reachableResult = false;
-			reachableResult = IsReachibleDirectly(x1, y1, x1, y);
-			if (!reachableResult)
+			if (!IsReachibleDirectly(x1, y1, x1, y))
 				break;
 			
 			if (IsReachibleDirectly(x1, y, x2, y) && IsReachibleDirectly(x2, y, x2, y2))

@@ -59,8 +59,7 @@ public class MusicListManager : MonoBehaviour {
 		set{
 			if(_enableBGM != value){
 				mLoaded = true;
-				int letInt = (value? 1: 0);
-				PlayerPrefs.SetInt("BGM" , letInt);
+				PlayerPrefs.SetInt("BGM" , value? 1: 0);
 			}
 			
 			// These checks compare against the old value; turning music on stores the new value

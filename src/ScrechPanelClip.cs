@@ -11,8 +11,8 @@ public class ScrechPanelClip : MonoBehaviour {
 		
 		// The clip height is fixed at 1136 units and the width follows the screen aspect ratio. A
 		// 640x1136 screen gives 640 wide.
-		clipRange.w=1136;
-		clipRange.z=((float)Screen.width)/(float)Screen.height*1136f;
+		clipRange.w=GP.mTk2dScreenHeight;
+		clipRange.z=(float)Screen.width/Screen.height*GP.mTk2dScreenHeight;
 
 		panel.clipRange=clipRange;
 	}
