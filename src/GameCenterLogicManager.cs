@@ -135,7 +135,7 @@ public class GameCenterLogicManager : MonoBehaviour
 	}
 	
 	/////////
-	private void OnLeaderBoarScoreLoaded(CEvent e)
+	private void OnLeaderBoardScoreLoaded(CEvent e)
 	{
 		LeaderBoardScoreData lb=e.data as LeaderBoardScoreData;
 	}

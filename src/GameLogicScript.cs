@@ -22,10 +22,10 @@ public class GameLogicScript : MonoBehaviour
 	
 	void Update()
 	{
-		PrecessHomeKey();
+		ProcessHomeKey();
 	}
 	
-	private void PrecessHomeKey()
+	private void ProcessHomeKey()
 	{
 		// Back-key handling runs only on Android.
 		if(Application.platform!=RuntimePlatform.Android)

@@ -12,15 +12,15 @@ public static class MyDESClass
     {
         try
         {
-            byte[] dgKey = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 8));
-            byte[] keyVi = Keys;
+            byte[] rgbKey = Encoding.UTF8.GetBytes(encryptKey.Substring(0, 8));
+            byte[] rgbIV = Keys;
 
             byte[] bytes = Encoding.UTF8.GetBytes(encryptString);
 
             DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
             MemoryStream stream = new MemoryStream();
 
-            CryptoStream stream2 = new CryptoStream(stream, provider.CreateEncryptor(dgKey, keyVi), CryptoStreamMode.Write);
+            CryptoStream stream2 = new CryptoStream(stream, provider.CreateEncryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
 
             stream2.Write(bytes, 0, bytes.Length);
             stream2.FlushFinalBlock();

@@ -47,20 +47,20 @@ public class MyFacebookManager : MonoBehaviour
 
     bool isInited=false;
     bool missionFinished = false;
-    List<FBMessionData> fbMessionDataList = new List<FBMessionData>();
+    List<FBMissionData> fbMissionDataList = new List<FBMissionData>();
     int updateFrameCount = 0;
 
-    private enum FBMessionEnum
+    private enum FBMissionEnum
     {
         None,
         Login,
         Feed,
         AppRequest,
     }
-    FBMessionEnum pendingMission = FBMessionEnum.None;
-    private class FBMessionData
+    FBMissionEnum pendingMission = FBMissionEnum.None;
+    private class FBMissionData
     {
-        public FBMessionEnum messionType;
+        public FBMissionEnum missionType;
         public string param1;
     }
     void Awake() {
@@ -92,21 +92,21 @@ public class MyFacebookManager : MonoBehaviour
 
     public void FBMission_Login()
     {
-        FBMessionData fbmission = new FBMessionData();
-        fbmission.messionType = FBMessionEnum.Login;
-        fbMessionDataList.Add(fbmission);
+        FBMissionData fbmission = new FBMissionData();
+        fbmission.missionType = FBMissionEnum.Login;
+        fbMissionDataList.Add(fbmission);
     }
     public void FBMission_Feed()
     {
-        FBMessionData fbmission = new FBMessionData();
-        fbmission.messionType = FBMessionEnum.Feed;
-        fbMessionDataList.Add(fbmission);
+        FBMissionData fbmission = new FBMissionData();
+        fbmission.missionType = FBMissionEnum.Feed;
+        fbMissionDataList.Add(fbmission);
     }
     public void FBMission_AppRequest()
     {
-        FBMessionData fbmission = new FBMessionData();
-        fbmission.messionType = FBMessionEnum.AppRequest;
-        fbMessionDataList.Add(fbmission);
+        FBMissionData fbmission = new FBMissionData();
+        fbmission.missionType = FBMissionEnum.AppRequest;
+        fbMissionDataList.Add(fbmission);
     }
     #endregion
 
@@ -141,15 +141,15 @@ public class MyFacebookManager : MonoBehaviour
     }
     void DePendingMission()
     {
-        if (pendingMission == FBMessionEnum.Feed)
+        if (pendingMission == FBMissionEnum.Feed)
         {
             CallFBFeedMessage();
         }
-        else if (pendingMission == FBMessionEnum.AppRequest)
+        else if (pendingMission == FBMissionEnum.AppRequest)
         {
             CallAppRequest();
         }
-        pendingMission = FBMessionEnum.None;
+        pendingMission = FBMissionEnum.None;
     }
 
 
@@ -191,7 +191,7 @@ public class MyFacebookManager : MonoBehaviour
         }
         else
         {
-            pendingMission = FBMessionEnum.Feed;
+            pendingMission = FBMissionEnum.Feed;
             LoginFacebook();
         }
     }
@@ -204,7 +204,7 @@ public class MyFacebookManager : MonoBehaviour
         }
         else
         {
-            pendingMission = FBMessionEnum.AppRequest;
+            pendingMission = FBMissionEnum.AppRequest;
             LoginFacebook();
         }
     }

@@ -31,7 +31,7 @@ public class WallCellRootScript : MonoBehaviour {
 		newPos.x =  WallPanelScript.instanceObj.lastPosWallCellRootObj.gameObject.transform.localPosition.x + GetWallCellDistance(wallIndex);
 		gameObject.transform.localPosition = newPos;
 
-		ReflushWall();
+		RefreshWall();
 
 		WallPanelScript.instanceObj.lastPosWallCellRootObj = this;
 	}
@@ -55,7 +55,7 @@ public class WallCellRootScript : MonoBehaviour {
 		return leapSize;
 	}
 
-	public void ReflushWall(){
+	public void RefreshWall(){
 		// Every tenth index uses fixed wall positions and shows moveSprite instead of a random
 		// gap.
 		if ((wallIndex % 10) == 0) {

@@ -45,7 +45,7 @@ public class WallPanelScript : MonoBehaviour {
 		for (int index = 0; index < wallCellRootArray.Length; ++index) {
 			wallCellRootArray[index].gameObject.transform.localPosition = wallCellLocalPos;
 			wallCellRootArray[index].wallIndex = index + 1;
-			wallCellRootArray[index].ReflushWall();
+			wallCellRootArray[index].RefreshWall();
 			wallCellLocalPos.x += wallCellDistance;
 			
 		}
