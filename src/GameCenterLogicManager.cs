@@ -106,7 +106,6 @@ public class GameCenterLogicManager : MonoBehaviour
 		( e.dispatcher as IOSRateUsPopUp ).removeEventListener( IOSDialogPopUpEvent.COMPLETE, onRatePopUpClose );
 		
 		// see what button was clicked
-		
 		switch( (IOSDialogResult)e.data )
 		{
 		case IOSDialogResult.YES:
